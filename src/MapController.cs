@@ -1,7 +1,5 @@
 using UnityEngine;
-using IxradexFramework.Extensions;
 using IxradexFramework.Helpers;
-using IxradexFramework.Views;
 
 /// <summary>
 /// Map screen controller: owns the friend, lives and rate panels and hides the Play button while

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Останавливает перед перекрестком.
 /// </summary>
-public class StopLogic : MonoBehaviour
+public class StopLogic : LevelCheckpoint
 {
     public bool CanMoveUp;
     public bool CanMoveRight;

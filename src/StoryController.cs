@@ -1,6 +1,5 @@
 using UnityEngine;
 using IxradexFramework.Helpers;
-using IxradexFramework.Views;
 
 /// <summary>
 /// Story screen controller; IsEndStory decides whether leaving goes to the menu or into a level.

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text;
-using IxradexFramework.Extensions;
 
 /// <summary>
 /// Maps a quest number to its localized quest-step title.

@@ -137,5 +137,6 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
         public static float Min(float a, float b) => Math.Min(a, b);
+        public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
     }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's exit.
+/// </summary>
+public class ExitLogic : MonoBehaviour
+{
+}
