@@ -9,7 +9,7 @@ public class LoadingImgUI : MonoBehaviour
     public CanvasGroup Group;
     public float FadeTime = 0.3f;
 
-    private float _fade;
+    private float _fade = 1f;
     private bool _hiding;
 
     public void JustShow()

@@ -39,12 +39,15 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => Objects.Add(go);
 
-        internal static void Unregister(GameObject go)
+        /// <summary>
+        /// Takes an object out of the scene, as a prefab that is only copied.
+        /// </summary>
+        public static void MakePrefab(GameObject go)
         {
             Objects.Remove(go);
             foreach (Transform child in go.transform.Children)
             {
-                Unregister(child.gameObject);
+                MakePrefab(child.gameObject);
             }
         }
 

@@ -105,6 +105,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => _components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
+
         public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
 
         public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);

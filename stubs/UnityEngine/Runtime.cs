@@ -165,7 +165,7 @@ namespace UnityEngine
             _assets[path] = asset;
             if (asset is GameObject go)
             {
-                Engine.Unregister(go);
+                Engine.MakePrefab(go);
             }
         }
     }
