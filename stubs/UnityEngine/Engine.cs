@@ -325,7 +325,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((engineType || field.IsPublic) && !field.IsNotSerialized)
+                    if ((engineType || field.IsPublic) && (field.Attributes & FieldAttributes.NotSerialized) == 0)
                     {
                         field.SetValue(copy, Remap(field.GetValue(original), map));
                     }
