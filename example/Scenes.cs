@@ -127,7 +127,7 @@ public static class Scenes
             if (type == typeof(GameObject))
             {
                 GameObject go = Obj(field.Name, owner.transform);
-                if (field.Name.EndsWith("Btn"))
+                if (field.Name.EndsWith("Btn") || field.Name == "CheckMark")
                 {
                     go.AddComponent<Image>().sprite = Asset<Sprite>(field.Name);
                 }
