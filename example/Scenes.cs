@@ -352,11 +352,13 @@ public static class Scenes
         starter.RollDir = HeroMoveDirection.Down;
         Thing<RollstoneStarterLogic>("RollstoneStopper", town, -34f, -78f).RollDir = HeroMoveDirection.Idle;
 
-        Door2Logic sideDoor = Add<Door2Logic>(Obj("SideDoor", town, -32f, 0f, -78f));
+        Door2Logic sideDoor = Obj("SideDoor", town, -32f, 0f, -78f).AddComponent<Door2Logic>();
+        sideDoor.Anim = sideDoor.gameObject.AddComponent<Animator>();
         sideDoor.CheckpointRef1 = crossing;
         sideDoor.Checkpoint1DirOpen = LevelCheckpointDirection.Up;
         sideDoor.IsOpen = true;
-        Door3Logic leftDoor = Add<Door3Logic>(Obj("LeftDoor", town, Road, 0f, -106f));
+        Door3Logic leftDoor = Obj("LeftDoor", town, Road, 0f, -106f).AddComponent<Door3Logic>();
+        leftDoor.Anim = leftDoor.gameObject.AddComponent<Animator>();
         leftDoor.CheckpointRef1 = leftEnd;
         leftDoor.Checkpoint1DirOpen = LevelCheckpointDirection.Left;
     }
