@@ -28,7 +28,7 @@ public class DoorLogic : MonoBehaviour {
 	public void CheckOpenness(LevelCheckpointDirection dir, bool opened)
 	{
 		// Does nothing if the door is already in the requested state.
-		if (_isOpened == !opened)
+		if (_isOpened == opened)
 		{
 
 		}
