@@ -92,7 +92,10 @@ public static class Scenes
         return new T { name = name };
     }
 
-    private static T Add<T>(GameObject go) where T : Component
+    /// <summary>
+    /// A component on an object, with its empty fields filled as a scene's are.
+    /// </summary>
+    public static T Add<T>(GameObject go) where T : Component
     {
         T component = go.AddComponent<T>();
         Fill(component);

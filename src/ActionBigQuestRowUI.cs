@@ -28,7 +28,9 @@ public class ActionBigQuestRowUI : MonoBehaviour {
     }
 
     public void ShowRow(short questNum) {
-       
+        _currentQuestNum = questNum;
+        TitleTxt.text = new TaskBigQuestController().GetBigQuestData(questNum);
+        gameObject.SetActive(true);
     }
 
     public void HideRow() {
