@@ -4,14 +4,11 @@ using UnityEngine.UI;
 /// <summary>
 /// The gifts shop panel of the menu.
 /// </summary>
-public class PanelBuyUI : MonoBehaviour
+public class PanelBuyUI : PanelUI
 {
-    public SubstrateUI Substrate;
     public Text TitleBackText;
     public Text TitleText;
     public ImageButtonUI CloseBtn;
-
-    public bool IsShowed { get; set; }
 
     public void Init()
     {
@@ -23,29 +20,5 @@ public class PanelBuyUI : MonoBehaviour
         TitleBackText.text = s;
         TitleText.text = s;
         CloseBtn.UpdateLanguage();
-    }
-
-    public void Show()
-    {
-        if (IsShowed)
-        {
-            return;
-        }
-        IsShowed = true;
-
-        Substrate.Show();
-        gameObject.SetActive(true);
-    }
-
-    public void Hide()
-    {
-        if (!IsShowed)
-        {
-            return;
-        }
-        IsShowed = false;
-
-        Substrate.Hide();
-        gameObject.SetActive(false);
     }
 }

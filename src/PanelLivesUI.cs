@@ -4,14 +4,11 @@ using UnityEngine.UI;
 /// <summary>
 /// The map's lives panel.
 /// </summary>
-public class PanelLivesUI : MonoBehaviour
+public class PanelLivesUI : PanelUI
 {
-    public SubstrateUI Substrate;
     public Text TitleBackTxt;
     public Text TitleTxt;
     public ImageButtonUI CloseBtn;
-
-    public bool IsShowed { get; set; }
 
     public void Init()
     {
@@ -26,29 +23,5 @@ public class PanelLivesUI : MonoBehaviour
     public void PreShowInit()
     {
         CloseBtn.UpdateLanguage();
-    }
-
-    public void Show()
-    {
-        if (IsShowed)
-        {
-            return;
-        }
-        IsShowed = true;
-
-        Substrate.Show();
-        gameObject.SetActive(true);
-    }
-
-    public void Hide()
-    {
-        if (!IsShowed)
-        {
-            return;
-        }
-        IsShowed = false;
-
-        Substrate.Hide();
-        gameObject.SetActive(false);
     }
 }

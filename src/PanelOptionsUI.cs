@@ -4,15 +4,12 @@ using UnityEngine.UI;
 /// <summary>
 /// Options panel of the menu, with the sound switch.
 /// </summary>
-public class PanelOptionsUI : MonoBehaviour
+public class PanelOptionsUI : PanelUI
 {
-    public SubstrateUI Substrate;
     public Text TitleBackText;
     public Text TitleText;
     public ToggleImageButtonUI SoundBtn;
     public ImageButtonUI CloseBtn;
-
-    public bool IsShowed { get; set; }
 
     public void Init()
     {
@@ -35,29 +32,5 @@ public class PanelOptionsUI : MonoBehaviour
     {
         RenlatiaLife.SetSound(!RenlatiaLife.SoundEnabled);
         SoundBtn.SetValue(RenlatiaLife.SoundEnabled);
-    }
-
-    public void Show()
-    {
-        if (IsShowed)
-        {
-            return;
-        }
-        IsShowed = true;
-
-        Substrate.Show();
-        gameObject.SetActive(true);
-    }
-
-    public void Hide()
-    {
-        if (!IsShowed)
-        {
-            return;
-        }
-        IsShowed = false;
-
-        Substrate.Hide();
-        gameObject.SetActive(false);
     }
 }

@@ -316,7 +316,7 @@ namespace UnityEngine
 
         /// <summary>
         /// A script's public fields are copied, as Unity serializes them; an engine component's
-        /// fields are copied whole.
+        /// fields are copied whole, but for its life-cycle state.
         /// </summary>
         private static void CopyFields(Component original, Component copy, Dictionary<Object, Object> map)
         {
@@ -325,7 +325,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((engineType || field.IsPublic) && (field.Attributes & FieldAttributes.NotSerialized) == 0)
+                    if ((engineType || field.IsPublic) && t != typeof(MonoBehaviour))
                     {
                         field.SetValue(copy, Remap(field.GetValue(original), map));
                     }

@@ -132,9 +132,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized]
         internal bool Awoken;
-        [NonSerialized]
         internal bool Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
