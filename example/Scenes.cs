@@ -259,16 +259,13 @@ public static class Scenes
                 {
                     prefab.AddComponent<SpriteRenderer>().sprite = Asset<Sprite>(field.Name);
                 }
+                Engine.MakePrefab(prefab);
                 field.SetValue(builder, prefab);
             }
             builder.StopPref.AddComponent<Collider>();
             builder.StopPref.AddComponent<StopLogic>();
             builder.JumperPref.AddComponent<JumperLogic>();
             builder.DoorPref.AddComponent<DoorLogic>();
-            foreach (FieldInfo field in typeof(ObjectBuilderScript).GetFields().Where(f => f.Name.EndsWith("Pref")))
-            {
-                Engine.MakePrefab((GameObject)field.GetValue(builder));
-            }
         });
     }
 
