@@ -638,6 +638,13 @@ public class HeroMan : MonoBehaviour, IEntityRunning
         DoMove();
         DoRotateDo();
 
+        // The jump ends after _jumpTotalTime of running; the next run or stop lands the hero.
+        if( _inJump )
+        {
+            _jumpTime += Time.deltaTime;
+            if( _jumpTime >= _jumpTotalTime ) _inJump = false;
+        }
+
         // A footprint is dropped every 0.2 s of running, alternating feet; standing or idle stops
         // step sound instead.
         if( !InStanding && _lastMoveDir != HeroMoveDirection.Idle )

@@ -453,7 +453,7 @@ public class LevelContoller : MonoBehaviour
             return;
         }
         _soundStepPlay = true;
-        AudioSteps.PlayScheduled(10);
+        AudioSteps.Play();
     }
 
     public void SoundHeroJump()

@@ -16,8 +16,13 @@ public class MusicLogic : MonoBehaviour
 
 	private void Awake()
 	{
+		// The first instance stays cached and playing; a copy from a reloaded scene goes.
+		if (_cached != null && _cached != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(gameObject);
-		// The instance from the latest Awake becomes the cached one.
 		_cached = this;
 	}
 

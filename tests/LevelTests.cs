@@ -169,3 +169,35 @@ public class LevelTests
         Assert.Contains("ad: show banneringamelong\nad: banner banneringame", player.Play("Level", "wait 1.7"));
     }
 }
+
+/// <summary>
+/// The hero's jump, which no piece of this level starts, called as a jumper would.
+/// </summary>
+[Collection("Engine")]
+public class HeroTests
+{
+    static HeroTests()
+    {
+        System.Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", System.IO.Directory.CreateTempSubdirectory("santa-hero").FullName);
+    }
+
+    [Fact]
+    public void AJumpEndsSoTheNextCheckpointLandsTheHero()
+    {
+        Scenes.Register();
+        UnityEngine.Engine.BuildScene(() => Scenes.Build("Level"));
+        for (int i = 0; i < 100; i++)
+        {
+            UnityEngine.Engine.RunFrame(0.02f);
+        }
+        HeroMan hero = UnityEngine.Engine.SceneObjects.Select(o => o.GetComponent<HeroMan>()).First(h => h != null);
+        hero.Jump(HeroMoveDirection.Right, hero.transform.localPosition);
+        Assert.True(hero.InJump());
+        for (int i = 0; i < 20; i++)
+        {
+            UnityEngine.Engine.RunFrame(0.02f);
+        }
+        hero.CheckpointRun(hero.transform.localPosition);
+        Assert.False(hero.InJump());
+    }
+}

@@ -130,3 +130,17 @@ public class MenuTests
         Assert.DoesNotContain("MorozStats", player.Play(null, "screen"));
     }
 }
+
+[Collection("Engine")]
+public class MusicTests
+{
+    [Fact]
+    public void TheMusicBuiltAgainWithItsSceneStaysOneThatStops()
+    {
+        UnityEngine.Engine.BuildScene(Scenes.Music);
+        UnityEngine.Engine.BuildScene(Scenes.Music);
+        UnityEngine.Engine.RunFrame(0.02f);
+        MusicLogic.Stop();
+        Assert.DoesNotContain(UnityEngine.Engine.SceneObjects, o => o.name == "Music" && o.GetComponent<UnityEngine.AudioSource>().isPlaying);
+    }
+}

@@ -74,8 +74,6 @@ namespace UnityEngine
             Played(clip);
         }
 
-        public void PlayScheduled(double time) => Play();
-
         public void Stop()
         {
             isPlaying = false;
