@@ -9,12 +9,9 @@ public class PanelWinUI : MonoBehaviour
 {
 	public SubstrateUI Substrate;
 	public ImageButtonUI NextBtn;
-	/// <summary>
-	/// The fields named for a restart button actually hold the next button's image and colors.
-	/// </summary>
-	private Image _restartBtnRenderer;
-	private Color _restartBtnColor;
-	private Color _restartBtnZeroColor;
+	private Image _nextBtnRenderer;
+	private Color _nextBtnColor;
+	private Color _nextBtnZeroColor;
 
 	public Text TitleBackTxt;
 	public Text TitleTxt;
@@ -25,9 +22,9 @@ public class PanelWinUI : MonoBehaviour
 
 	private void Start()
 	{
-		_restartBtnRenderer = NextBtn.gameObject.GetComponent<Image>();
-		_restartBtnColor = _restartBtnRenderer.color;
-		_restartBtnZeroColor = new Color(_restartBtnColor.r, _restartBtnColor.g, _restartBtnColor.b, 0);
+		_nextBtnRenderer = NextBtn.gameObject.GetComponent<Image>();
+		_nextBtnColor = _nextBtnRenderer.color;
+		_nextBtnZeroColor = new Color(_nextBtnColor.r, _nextBtnColor.g, _nextBtnColor.b, 0);
 	}
 
 	public void Init(LevelContoller controller)
@@ -103,7 +100,7 @@ public class PanelWinUI : MonoBehaviour
 				_timeToShowButtons = 0f;
 
 				// Alpha is zeroed before activation to avoid a one-frame flash at full opacity.
-				_restartBtnRenderer.color = _restartBtnZeroColor;
+				_nextBtnRenderer.color = _nextBtnZeroColor;
 				NextBtn.gameObject.SetActive(true);
 			}
 		}
@@ -116,7 +113,7 @@ public class PanelWinUI : MonoBehaviour
 				_btnAlphaCurrent = 1f;
 				_toShowAlpha = false;
 			}
-			_restartBtnRenderer.color = new Color(_restartBtnColor.r, _restartBtnColor.g, _restartBtnColor.b, _btnAlphaCurrent);
+			_nextBtnRenderer.color = new Color(_nextBtnColor.r, _nextBtnColor.g, _nextBtnColor.b, _btnAlphaCurrent);
 		}
 	}
 }
