@@ -51,7 +51,7 @@ public class ObjectBuilderScript : MonoBehaviour {
 	public GameObject DoorPref;
 
 	static int _jumpPointNum;
-	static int _sopPointNum = 0;
+	static int _stopPointNum = 0;
 
 	/// <summary>
 	/// Position.x is the row and Position.y the column, and they map to local X and Z. Moving up
@@ -83,7 +83,7 @@ public class ObjectBuilderScript : MonoBehaviour {
 	/// the two must match.
 	/// </summary>
 	void PlaceLobSprite (GameObject pref, Quaternion rotation) {
-		GameObject LobPos = (GameObject)GameObject.Instantiate(pref, Vector3.zero, rotation);
+		GameObject LobPos = GameObject.Instantiate(pref, Vector3.zero, rotation);
 		LobPos.transform.SetParent(PlacerSpriteLobs.transform);
 		// The 2D editor position becomes local X and Z under the sprite parent, with Y fixed at 0.
 		LobPos.transform.localPosition = new Vector3(Position.x, 0, Position.y);
@@ -93,10 +93,10 @@ public class ObjectBuilderScript : MonoBehaviour {
 	/// The booleans follow the order up, right, down, left in every caller.
 	/// </summary>
 	StopLogic PlaceStop (Vector3 localPos, bool up, bool right, bool down, bool left) {
-		GameObject StopPointObj = (GameObject)GameObject.Instantiate(StopPref, Vector3.zero, Quaternion.identity);
+		GameObject StopPointObj = GameObject.Instantiate(StopPref, Vector3.zero, Quaternion.identity);
 		// This counter is static, so numbering carries on across editor instances for as long as
 		// the static lives.
-		StopPointObj.name = "StopPoint_" + (_sopPointNum++);
+		StopPointObj.name = "StopPoint_" + (_stopPointNum++);
 		StopPointObj.transform.SetParent(PlacerStops.transform);
 		StopPointObj.transform.localPosition = localPos;
 
@@ -195,7 +195,7 @@ public class ObjectBuilderScript : MonoBehaviour {
 	}
 
 	public void PlaceJumper () {
-		GameObject NewJumperObj = (GameObject)GameObject.Instantiate(JumperPref, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
+		GameObject NewJumperObj = GameObject.Instantiate(JumperPref, Vector3.zero, Quaternion.identity);
 		// Jumpers, thorns, both button kinds and doors all share one static counter. Their name
 		// suffixes interleave, for example Jumper_0, Thorns_1, Door_2.
 		NewJumperObj.name = "Jumper_" + (_jumpPointNum++);
@@ -210,28 +210,28 @@ public class ObjectBuilderScript : MonoBehaviour {
 	}
 
 	public void PlaceThorns () {
-		GameObject NewThornsObj = (GameObject)GameObject.Instantiate(ThornsPref, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
+		GameObject NewThornsObj = GameObject.Instantiate(ThornsPref, Vector3.zero, Quaternion.identity);
 		NewThornsObj.name = "Thorns_" + (_jumpPointNum++);
 		NewThornsObj.transform.SetParent(PlacerObstacles.transform);
 		NewThornsObj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 	}
 
 	public void PlaceDoorButton () {
-		GameObject NewButtononObj = (GameObject)GameObject.Instantiate(BtnDoorPref, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
-		NewButtononObj.name = "BtnDoor_" + (_jumpPointNum++);
-		NewButtononObj.transform.SetParent(PlacerButtons.transform);
-		NewButtononObj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
+		GameObject NewButtonObj = GameObject.Instantiate(BtnDoorPref, Vector3.zero, Quaternion.identity);
+		NewButtonObj.name = "BtnDoor_" + (_jumpPointNum++);
+		NewButtonObj.transform.SetParent(PlacerButtons.transform);
+		NewButtonObj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 	}
 
 	public void PlaceJumperButton () {
-		GameObject NewButtononObj = (GameObject)GameObject.Instantiate(BtnJumperPref, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
-		NewButtononObj.name = "BtnJumper_" + (_jumpPointNum++);
-		NewButtononObj.transform.SetParent(PlacerButtons.transform);
-		NewButtononObj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
+		GameObject NewButtonObj = GameObject.Instantiate(BtnJumperPref, Vector3.zero, Quaternion.identity);
+		NewButtonObj.name = "BtnJumper_" + (_jumpPointNum++);
+		NewButtonObj.transform.SetParent(PlacerButtons.transform);
+		NewButtonObj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 	}
 
 	DoorLogic PlaceDoor (Quaternion rotation) {
-		GameObject NewDoorObj = (GameObject)GameObject.Instantiate(DoorPref, Vector3.zero, rotation);
+		GameObject NewDoorObj = GameObject.Instantiate(DoorPref, Vector3.zero, rotation);
 		NewDoorObj.name = "Door_" + (_jumpPointNum++);
 		NewDoorObj.transform.SetParent(PlacerDoors.transform);
 		// Doors sit at 0.24 on Y.
@@ -248,7 +248,7 @@ public class ObjectBuilderScript : MonoBehaviour {
 		StopLogic ref2 = PlaceStop(new Vector3(Position.x-2, -1.44f, Position.y), false, false, false, false);
 
 		// The stop points are created before the door because the door needs both references.
-		DoorLogic ref3 = PlaceDoor(Quaternion.Euler(0.0f, 0.0f, 0.0f));
+		DoorLogic ref3 = PlaceDoor(Quaternion.identity);
 		ref3.CheckpointRef1 = ref1;
 		// Checkpoint 1 (x + 2) opens with Up, and checkpoint 2 (x - 2) with Down.
 		ref3.Checkpoint1DirOpen = LevelCheckpointDirection.Up;
