@@ -224,9 +224,7 @@ public class LevelContoller : MonoBehaviour
         GameObject heroGo = GameObject.Instantiate(_hero1Pref, Vector3.zero, Quaternion.identity);
         heroGo.transform.localPosition = new Vector3(x, 0, y);
         heroGo.transform.localScale = Vector3.one;
-        HeroMan hero1 = heroGo.GetComponent<HeroMan>();
-
-        return hero1;
+        return heroGo.GetComponent<HeroMan>();
     }
     
     public MorozArrow GenerateMorozArrow(Vector3 targetPos)
@@ -857,8 +855,7 @@ public class LevelContoller : MonoBehaviour
         {
             return;
         }
-        MorozArrow arrow = GenerateMorozArrow(pos);
-        _morozArrows[morozIndex] = arrow;
+        _morozArrows[morozIndex] = GenerateMorozArrow(pos);
     }
 
     private void MorozTutorialShow()

@@ -267,8 +267,7 @@ public class UserStateData : FileManagedClass
 
     public static UserStateData DefaultUser()
     {
-        var user = new UserStateData();
-        return user;
+        return new UserStateData();
     }
 
     #region Run methods

@@ -84,14 +84,10 @@ public class TaskController : MonoBehaviour
 
     public virtual void BeforeTaskDialog(TaskModel taskModel)
     {
-        int taskIndex = taskModel.TaskIndex;
-        short questNum = taskModel.QuestNum;
     }
 
     public virtual void AfterTaskDialog(TaskModel taskModel)
     {
-        int taskIndex = taskModel.TaskIndex;
-        short questNum = taskModel.QuestNum;
     }
 
     public void NewInventoryObjectForHeroAnimation(TaskDialogInventoryChange inventObj)
@@ -150,8 +146,6 @@ public class TaskController : MonoBehaviour
 
     public virtual TaskDialogData DoTaskDialog(TaskModel taskModel)
     {
-        int worldNum = taskModel.WorldNum;
-        int taskIndex = taskModel.TaskIndex;
         short questNum = taskModel.QuestNum;
 
         TaskDialogData taskDialogData = new TaskDialogData();

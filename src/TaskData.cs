@@ -210,12 +210,8 @@ public class TaskData : FileManagedClass
     /// </summary>
     public TaskModel GetTaskModel(int worldNum, int taskNum)
     {
-        TaskModel task = null;
-
         // The lookup matches on TaskIndex alone.
-        task = _tasksWorld1.FirstOrDefault(f => f.TaskIndex == taskNum);
-
-        return task;
+        return _tasksWorld1.FirstOrDefault(f => f.TaskIndex == taskNum);
     }
     #endregion
 }

@@ -48,58 +48,44 @@ public class TaskModel
     //ChangeNone
     public TaskDialogTaskForEnable ChangeNone()
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, TaskType, QuestNum);
     }
 
 
     //Change Quest
     public TaskDialogTaskForEnable ChangeQuest(short questNum)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, TaskType, questNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, TaskType, questNum);
     }
 
     //Change Enable
     public TaskDialogTaskForEnable ChangeEnable(bool enabled)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, IsHightLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, IsHightLight, TaskType, QuestNum);
     }
 
     //Change HightLight
     public TaskDialogTaskForEnable ChangeHightLight(bool hightLight)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, hightLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, hightLight, TaskType, QuestNum);
     }
 
     //Change Enable And HightLight
     public TaskDialogTaskForEnable ChangeEnableAndHightLight(bool enabled, bool hightLight)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, hightLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, hightLight, TaskType, QuestNum);
     }
 
     //Change TaskType
     public TaskDialogTaskForEnable ChangeTaskType(TaskTypes taskType)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, taskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, IsActive, IsHightLight, taskType, QuestNum);
     }
 
     //Change Enable  And HightLight And Task Type
     public TaskDialogTaskForEnable ChangeEnableAndHightLightAndType(bool enabled, bool hightLight, TaskTypes taskType)
     {
-        var ret = new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, hightLight, taskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(WorldNum, TaskIndex, enabled, hightLight, taskType, QuestNum);
     }
 }
 
@@ -206,33 +192,25 @@ public struct TaskDialogTaskForEnable
     //Change Quest
     public TaskDialogTaskForEnable ChangeQuest(short questNum)
     {
-        var ret = new TaskDialogTaskForEnable(World, TaskIndex, Enable, HighLight, TaskType, questNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(World, TaskIndex, Enable, HighLight, TaskType, questNum);
     }
 
     //Change Enable
     public TaskDialogTaskForEnable ChangeEnable(bool enabled)
     {
-        var ret = new TaskDialogTaskForEnable(World, TaskIndex, enabled, HighLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(World, TaskIndex, enabled, HighLight, TaskType, QuestNum);
     }
 
     //Change HightLight
     public TaskDialogTaskForEnable ChangeHightLight(bool hightLight)
     {
-        var ret = new TaskDialogTaskForEnable(World, TaskIndex, Enable, hightLight, TaskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(World, TaskIndex, Enable, hightLight, TaskType, QuestNum);
     }
 
     //Change TaskType
     public TaskDialogTaskForEnable ChangeTaskType(TaskTypes taskType)
     {
-        var ret = new TaskDialogTaskForEnable(World, TaskIndex, Enable, HighLight, taskType, QuestNum);
-
-        return ret;
+        return new TaskDialogTaskForEnable(World, TaskIndex, Enable, HighLight, taskType, QuestNum);
     }
 }
 
