@@ -898,7 +898,7 @@ public class LevelContoller : MonoBehaviour
 
     bool _dbgTreesOn = true;
     bool _dbgRoadsOn = true;
-    bool _dbgBuldsOn = true;
+    bool _dbgBuildsOn = true;
 
     public void DebugToggleTrees()
     {
@@ -926,8 +926,8 @@ public class LevelContoller : MonoBehaviour
         {
             return;
         }
-        _dbgBuldsOn = !_dbgBuldsOn;
-        BuildsObjs.SetActive(_dbgBuldsOn);
+        _dbgBuildsOn = !_dbgBuildsOn;
+        BuildsObjs.SetActive(_dbgBuildsOn);
     }
 
 

@@ -126,18 +126,18 @@ public class MorozArrow : MonoBehaviour
         if (onOutSide == false && dist < _distHide)
         {
             // Прозрачность по дистанции
-            float apha = IxradexFramework.Helpers.MathHelpers.Percent(_distHide, dist) / 100f;
+            float alpha = IxradexFramework.Helpers.MathHelpers.Percent(_distHide, dist) / 100f;
             // Two extra bands dim the pointer further near the target, e.g. at distance 6 the
             // alpha is multiplied by 0.5.
             if (dist < 8)
             {
-                apha *= 0.5f;
+                alpha *= 0.5f;
             }
             else if (dist < 14)
             {
-                apha *= 0.8f;
+                alpha *= 0.8f;
             }
-            CanvasGroupRef.alpha = apha;
+            CanvasGroupRef.alpha = alpha;
         }
         else
         {
